@@ -3,25 +3,6 @@ using System;
 using System.Collections.Generic;
 using FileHelpers;
 
-/// <summary>
-/// Fields are read in declaration order from ';'-separated columns.
-/// </summary>
-[DelimitedRecord(";")]		// 구분자를 입력한다.
-public class AFEntry				// 하나의 라인을 처리할 클래스를 생성한다.(DB record에 대응됨)
-{
-    public string trigType;
-	public string category;
-	public string note;
-	public string animationName;
-	/// <summary>
-	/// fxNames and fxDelays are split on ';' again, which is the record delimiter too, so each
-	/// column holds one value here.
-	/// </summary>
-	public string fxNames;
-	public string fxDelays;
-	public string layer;
-}
-
 public class AFPrototype
 {
     public enum TrigType

@@ -2,31 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using FileHelpers;
 
-[DelimitedRecord(";")]		// 구분자를 입력한다.
-public class AniformFXEntry				// 하나의 라인을 처리할 클래스를 생성한다.(DB record에 대응됨)
-{
-    /// <summary>
-    /// Read only from the file here; no regex matching is done in this class.
-    /// </summary>
-    public string animNameRegex;
-	public string templateName;
-	public string prefabPath;
-}
-
-public class AniformFXPrototype
-{
-    public string animNameRegex;
-	public string templateName;
-	public string prefabPath;
-	
-	public AniformFXPrototype(AniformFXEntry entry)
-	{
-		this.animNameRegex= entry.animNameRegex;
-		this.templateName = entry.templateName;
-		this.prefabPath = entry.prefabPath;
-	}
-}
-
 public class AniformFXCfg
 {
     private List<AniformFXPrototype> m_prototypeList = new List<AniformFXPrototype>();			// 전체 프로타입 리스트

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using CLog;
 
 /// <summary>
 /// Lazy singleton holding effect settings keyed by animation index; at most one entry per index.

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using CLog;
 
 /// <summary>
 /// Queues start/stop requests and owns live effects keyed by a rising id; Awake makes the
@@ -208,7 +207,7 @@ public class EffectMgr : MonoBehaviour
         if (m_effects.ContainsKey(effect.ID))
         {
             // A duplicate id is logged, and the effect stays initialised but is not tracked.
-            CLog.CLog.LogError("Effect has the same key! effect = " + effect);
+            CLog.LogError("Effect has the same key! effect = " + effect);
             return;
         }
 

@@ -1,4 +1,3 @@
-using CLog;
 using UnityEngine;
 using FileHelpers;
 

@@ -1,4 +1,3 @@
-using CLog;
 using UnityEngine;
 
 //主界面特效

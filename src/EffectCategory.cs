@@ -1,0 +1,9 @@
+/// <summary>
+/// Effect groups; All stands for every group.
+/// </summary>
+public enum EffectCategory
+{
+    All,
+    UI,
+    Pet,
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// What a round counts: hits on the aniform, kills, and hits the aniform lands.
+/// </summary>
+public enum ScoreType
+{
+    Hit,
+    Kill,
+    BeHit,
+}
