@@ -298,14 +298,14 @@ namespace UnityEngine
 
         /// <summary>
         /// Calls the component's method of that name, public or not, passing value where it takes
-        /// one. Returns false when it has none. An exception is logged, as the engine does.
+        /// one; nothing when it has none. An exception is logged, as the engine does.
         /// </summary>
-        internal static bool Send(Component component, string methodName, object value)
+        internal static void Send(Component component, string methodName, object value)
         {
             MethodInfo method = FindMethod(component.GetType(), methodName);
             if (method == null)
             {
-                return false;
+                return;
             }
             try
             {
@@ -315,7 +315,6 @@ namespace UnityEngine
             {
                 Debug.LogError(e.InnerException);
             }
-            return true;
         }
 
         private static MethodInfo FindMethod(Type type, string methodName)
