@@ -38,7 +38,7 @@ public class FightTests
         Engine.Step(Scene.FRAME);
     }
 
-    private static BloodItem CreateBlood()
+    internal static BloodItem CreateBlood()
     {
         BloodController controller = Scene.Create<BloodController>("Blood");
         BloodItem item = Scene.Create<BloodItem>("item", controller.gameObject);
@@ -151,11 +151,22 @@ public class FightTests
         Click();
         Assert.Single(Aniforms());
     }
+}
+
+/// <summary>
+/// The blood and the decorations, each on a new world of its own.
+/// </summary>
+public class DecorationTests
+{
+    public DecorationTests()
+    {
+        Engine.Reset();
+    }
 
     [Fact]
     public void BloodFadesFromOpaqueToClearInHalfASecond()
     {
-        BloodItem item = CreateBlood();
+        BloodItem item = FightTests.CreateBlood();
         BloodController.Show();
         Scene.Run(0.25f);
         Assert.InRange(item.blood.color.a, 0.4f, 0.6f);
