@@ -225,6 +225,7 @@ public abstract class Effect
         if (m_rootTrans != null)
         {
             GameObject.Destroy(m_rootTrans.gameObject);
+            m_component.SetEffect(null);
             m_rootTrans = null;
         }
 

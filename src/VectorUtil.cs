@@ -23,7 +23,7 @@ public static class VectorUtil
 		// The result keeps point's height, not target's, though its XZ offset is measured from
 		// target.
 		Vector3 returnPoint = new Vector3(v2.x, point.y, v2.y);
-		returnPoint += target;
+		returnPoint += new Vector3(target.x, 0, target.z);
 		return returnPoint;
     }
     

@@ -88,10 +88,15 @@ public class EffectTests
         long id = manager.AddEvent(CreateFX(null, Data("loop", EffectPlayType.LOOP)));
         Scene.Run(3);
         Assert.Equal(1, Scene.LiveEffects());
-        manager.AddEvent(EffectEvent.EventDelFX(id, 0));
-        Scene.Run(0.1f);
+        string log = Scene.Log(() =>
+        {
+            manager.AddEvent(EffectEvent.EventDelFX(id, 0));
+            Scene.Run(0.1f);
+        });
         Assert.Null(manager.FindEffect(id));
         Assert.Equal(0, Scene.LiveEffects());
+        Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType<Transform>(), t => t.name == "placeholder(Clone)");
+        Assert.DoesNotContain("Error", log);
     }
 
     [Fact]

@@ -129,7 +129,7 @@ public class UtilTests
     [Fact]
     public void VectorUtilFindsPointsAroundATarget()
     {
-        Scene.Near(new Vector3(0, 7, -2), VectorUtil.RotateAround(new Vector3(1, 7, 0), Vector3.zero, 90, 2));
+        Scene.Near(new Vector3(10, 4, 8), VectorUtil.RotateAround(new Vector3(13, 4, 10), new Vector3(10, 1, 10), 90, 2));
         float distance;
         Scene.Near(new Vector3(3, 1, 0), VectorUtil.CalculatePoint(new Vector3(5, 3, 0), new Vector3(0, 1, 0), 2, out distance));
         Assert.Equal(3, distance);
