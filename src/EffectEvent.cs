@@ -33,7 +33,7 @@ public class EffectEvent
         eEvent.skeletonData = skeletonData;
         eEvent.effectData = effectData;
         eEvent.playData = playData;
-        eEvent.SetDealy(delay);
+        eEvent.SetDelay(delay);
         return eEvent;
     }
 
@@ -41,7 +41,7 @@ public class EffectEvent
     {
         EffectEvent eEvent = new EffectEvent(EffectEventType.DELETE_FX_BY_FXID);
         eEvent.stopEffectId = effectId;
-        eEvent.SetDealy(delay);
+        eEvent.SetDelay(delay);
         return eEvent;
     }
     
@@ -56,14 +56,14 @@ public class EffectEvent
         EffectData eData = new EffectData();
         eData.name = fxName;
         eEvent.effectData = eData;
-        eEvent.SetDealy(delay);
+        eEvent.SetDelay(delay);
         return eEvent;
     }
 
     /// <summary>
     /// The delay counts from construction, not from when the event is first updated.
     /// </summary>
-    private void SetDealy(float delay)
+    private void SetDelay(float delay)
     {
         m_delay = delay;
         m_startTime = Time.time;
