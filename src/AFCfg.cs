@@ -183,8 +183,7 @@ public class AFCfg
 	/// </summary>
 	public AFPrototype GetByAnimationName(string animationName)
 	{
-		string key = animationName;
-		if (!m_prototypeDict.ContainsKey(key))
+		if (!m_prototypeDict.ContainsKey(animationName))
 		{
 			return null;
 		}

@@ -166,10 +166,8 @@ public class EffectMgr : MonoBehaviour
         {
             return null;
         }
-        EffectType type = e.effectData.type;
-        Effect effect = null;
-        // Every type is spawned as an FXEffect; the type read above is not used to pick a class.
-        effect = new FXEffect();
+        // Every type is spawned as an FXEffect.
+        Effect effect = new FXEffect();
         effect.Init(e.obj, e.skeletonData, e.effectData, e.playData);
         effect.ID = e.effectId;
         AddEffect(effect);

@@ -41,8 +41,7 @@ public class FXDNSItem
         for (int index=0;index<parts.Length;index++)
         {
             FXDNSItemPart item = parts[index];
-            int temptype = item.GetAniformIndex();
-            if (temptype == monsterTypeIndex)
+            if (item.GetAniformIndex() == monsterTypeIndex)
             {
                 return item.fxRealName;
             }
