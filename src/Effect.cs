@@ -177,7 +177,7 @@ public abstract class Effect
         }
 
         // This instance belongs to the effect and is destroyed in DisAttachPrefab.
-        GameObject goEffect = GameObject.Instantiate(prefab) as GameObject;
+        GameObject goEffect = GameObject.Instantiate(prefab);
         Attach(goEffect.transform, m_rootTrans, m_data);
 
         m_prefabTrans = goEffect.transform;

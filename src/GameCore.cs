@@ -54,7 +54,7 @@ public class GameCore : MonoBehaviour
 
     private void SpawnAniform()
     {
-        GameObject aniform = Instantiate(aniformPrefabs[RandomUtil.GetRandomInt(0, aniformPrefabs.Length)]) as GameObject;
+        GameObject aniform = Instantiate(aniformPrefabs[RandomUtil.GetRandomInt(0, aniformPrefabs.Length)]);
         AnimationController controller = aniform.GetComponent<AnimationController>();
         controller.OnClick += () =>
         {

@@ -366,7 +366,7 @@ public class TransformUtil
 		Transform p = target.transform;
 		// Scale and rotation are saved before parenting so the prefab's own local values survive;
 		// the position is forced to the parent's origin.
-		GameObject child = GameObject.Instantiate(template) as GameObject;
+		GameObject child = GameObject.Instantiate(template);
 		
 		Transform ct = child.transform;
 		Vector3 localScale = ct.localScale;
