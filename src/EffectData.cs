@@ -16,7 +16,7 @@ public class EffectData
     public int count = 1;                       //特效播放次数(positove:次数  -1：PER_DURATION   -2:PER_ANI)
     public Vector3 offset;						//偏移
     public EffectRotation rotation = EffectRotation.Character;//角度
-    public Vector3 scale = new Vector3(1, 1, 1);					//缩放
+    public Vector3 scale = Vector3.one;					//缩放
     public bool isFollow;						//跟随
     public EffectCategory category;			//特效类型
 

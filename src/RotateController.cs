@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class RotateController : MonoBehaviour 
 {
-    public Vector3 axis = new Vector3(0, 1, 0); // default to "up"
+    public Vector3 axis = Vector3.up;
     public float speed = 90f;
     public float delay;
     private bool m_started;

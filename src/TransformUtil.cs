@@ -173,13 +173,12 @@ public class TransformUtil
 
 		if (resetLocalRotation)
 		{
-			// This is the identity rotation.
-			trans.localRotation = new Quaternion(0, 0, 0, 1);
+			trans.localRotation = Quaternion.identity;
 		}
 		
 		if (resetlocalScale)
 		{
-			trans.localScale = new Vector3(1, 1, 1);
+			trans.localScale = Vector3.one;
 		}
 	}
 	
