@@ -193,14 +193,14 @@ public abstract class Effect
         if (Mathf.Approximately(fSpeedRate, 1.0f))
             return;
 
-        var Behaviours = target.GetComponentsInChildren<NcEffectBehaviour>(true);
-        foreach (var Behaviour in Behaviours)
+        var behaviours = target.GetComponentsInChildren<NcEffectBehaviour>(true);
+        foreach (var behaviour in behaviours)
         {
-            var ParticleSystem = Behaviour as NcParticleSystem;
-            if (ParticleSystem != null)
+            var particleSystem = behaviour as NcParticleSystem;
+            if (particleSystem != null)
                 continue;
 
-            Behaviour.OnUpdateEffectSpeed(fSpeedRate, true);
+            behaviour.OnUpdateEffectSpeed(fSpeedRate, true);
         }
     }
 

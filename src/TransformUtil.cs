@@ -484,10 +484,10 @@ public class TransformUtil
         return null;
 	}
 	
-    public static bool GetActive(GameObject mb)
+    public static bool GetActive(GameObject go)
     {
         // The bool cast catches a destroyed GameObject as well as null.
-        return (bool)mb && mb.activeInHierarchy;
+        return (bool)go && go.activeInHierarchy;
     }
 
 }
